@@ -1,0 +1,8 @@
+using MobileFrontend.Module.DataService.VariableClass;
+
+namespace VirtualTrade.Module.VariableClass
+{
+    public class BuyKeyCardResponse : ServerResponseBase
+    {
+    }
+}
