@@ -1,0 +1,8 @@
+using Xunit;
+
+namespace VirtualTrade.Tests {
+    public class MobileToolTests {
+        [Fact]
+        public void Placeholder() { Assert.True(true); }
+    }
+}
