@@ -57,14 +57,14 @@ namespace VirtualTrade
             GeneralUIScale = System.Math.Min((double)DeviceInfo.ScreenWidth / (double)MobileFrontend.Module.CommonConstant.LAYOUT_WIDTH, (double)DeviceInfo.ScreenHeight / (double)MobileFrontend.Module.CommonConstant.LAYOUT_HEIGHT);
             
             MobileFrontend.Module.Interface.DeviceInfo.FontSizeScale = GeneralUIScale;            
-            VirtualTradeMethod.ActionBarHeightOffset = MobileFrontend.Module.CommonConstant.DEVICE_ID == DeviceType.Apple ? 0 : -20;
+            VirtualTradeMethod.ActionBarHeightOffset = MobileFrontend.Module.CommonConstant.DEVICE_ID == DeviceType.Ios ? 0 : -20;
                         
             VirtualTradeMethod.SetMainPageToLogin(PageIndex.Account);
         }
 
         public static void SetIPhoneXSafeArea(Xamarin.Forms.Page page)
         {
-            if (MobileFrontend.Module.CommonConstant.DEVICE_ID == DeviceType.Apple)
+            if (MobileFrontend.Module.CommonConstant.DEVICE_ID == DeviceType.Ios)
             {
                 if (!int.TryParse(DeviceInfo.GetVersion().Split('.').FirstOrDefault(), out int versionHhigherDigit))
                 {

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Text;
 using System.Text.RegularExpressions;
+using System.Security.Cryptography;
 using MobileFrontend.BaseComponent;
 using System.Linq;
 using System.Collections.Generic;

@@ -1,4 +1,3 @@
-using MobileFrontend.Interface;
 using MobileFrontend.Visual;
 using Xamarin.Forms;
 

@@ -1,5 +1,4 @@
 using MobileFrontend.BaseComponent;
-using MobileFrontend.Model;
 using MobileFrontend.Screen;
 using MobileFrontend.Visual;
 

@@ -112,7 +112,7 @@ namespace VirtualTrade.Screen.Forum.Other
 
             switch (deviceType)
             {
-                case DeviceType.IOS:
+                case DeviceType.Ios:
                     initializeEditorInIOS();
                     break;
                 case DeviceType.Android:

@@ -5,10 +5,8 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
 using MobileFrontend.Module;
-using MobileFrontend.Module.Extension;
 using MobileFrontend.Visual.Element;
 using VirtualTrade.Module;
-using VirtualTrade.Module.Helper;
 using MobileFrontend.Module.Interface;
 
 namespace VirtualTrade.Screen.Account

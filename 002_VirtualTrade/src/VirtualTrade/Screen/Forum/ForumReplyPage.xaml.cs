@@ -39,7 +39,7 @@ namespace VirtualTrade.Screen.Forum {
 
             getReplyArticleListData();
 
-            if(CommonConstant.DEVICE_ID == DeviceType.iOS) {
+            if(CommonConstant.DEVICE_ID == DeviceType.Ios) {
                 //Xamarin.Forms的bug fix在KeyboardManager之後呼叫，干擾了KeyboardManager，造成每次輸入完後返回，內容會置中，所以改用下面方式先處理Xamarin.Forms fix，返回時會有晃動但沒有置中情形，
                 fInputView.SetIsFocus(true);
                 fInputView.SetIsFocus(false);

@@ -2,7 +2,6 @@ using MobileFrontend.Visual.Element;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using VirtualTrade.Module;
-using VirtualTrade.View.SlideMenu;
 using System;
 using MobileFrontend.Module;
 using MobileFrontend.Module.Interface;
@@ -25,7 +24,7 @@ namespace VirtualTrade.Screen.Leaderboard
 		{
 			base.Appear();
 
-			if (CommonConstant.DEVICE_ID == DeviceType.ANDROID)
+			if (CommonConstant.DEVICE_ID == DeviceType.Android)
 			{
 				AndroidBug5497Helper.CanResizeLayoutWhenKeyboardShow(true);
 				AndroidBug5497Helper.SetAdditionalUsableHeight(55f);
@@ -34,7 +33,7 @@ namespace VirtualTrade.Screen.Leaderboard
 
 		public override void Disappear()
 		{
-			if (CommonConstant.DEVICE_ID == DeviceType.ANDROID)
+			if (CommonConstant.DEVICE_ID == DeviceType.Android)
 			{
                 AndroidBug5497Helper.CanResizeLayoutWhenKeyboardShow(false);
                 AndroidBug5497Helper.SetAdditionalUsableHeight(0);

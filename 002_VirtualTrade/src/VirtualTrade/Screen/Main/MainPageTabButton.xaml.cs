@@ -1,4 +1,3 @@
-using MobileFrontend.General;
 using MobileFrontend.Visual.MarkupExtension;
 using System;
 using VirtualTrade.Module;

@@ -51,7 +51,7 @@ namespace VirtualTrade.Screen.More
                 else
                     this.fAccountInfo.ShoppingGold = 0;
             });
-            if (CommonConstant.DEVICE_ID == DeviceType.android)
+            if (CommonConstant.DEVICE_ID == DeviceType.Android)
                 AndroidBug5497Helper.CanResizeLayoutWhenKeyboardShow(false);
         }
 
@@ -149,10 +149,10 @@ namespace VirtualTrade.Screen.More
             FlurryManager.Instance.LogEvent("app評分");
             switch (CommonConstant.DEVICE_ID)
             {
-                case DeviceType.IOS:
+                case DeviceType.Ios:
                     Device.OpenUri(new Uri(Constant.IOS_STORE_URL));
                     break;
-                case DeviceType.android:
+                case DeviceType.Android:
                     Device.OpenUri(new Uri(Constant.GOOGLE_PLAY_URL));
                     break;
             }
@@ -192,7 +192,7 @@ namespace VirtualTrade.Screen.More
         private async void setNickName(string newNickName)
         {
             CancellationToken cancelToken = this.fSetNickNameTokenSource.Token;
-            ChangeNickNameResponse response = await Task.Run(() => MobileSharedMethod.ChangeNickName(UserCacheData.ServerUrl, newNickName, CommonConstant.APP_ID, UserCacheData.Guid.ToString(), UserCacheData.AuthToken, cancelToken));
+            ChangeNickNameResponse response = await Task.Run(() => MobileSharedMethod.ChangeNickName(UserCacheData.ServerUrl, newNickName, Constant.APP_ID, UserCacheData.Guid.ToString(), UserCacheData.AuthToken, cancelToken));
             if (cancelToken.IsCancellationRequested)
                 return;
 
@@ -216,7 +216,7 @@ namespace VirtualTrade.Screen.More
 
         private async void giveFeedback(string message)
         {
-            CeateArticleResponse response = await Task.Run(() => MobileSharedMethod.CreateArticleToOcean(UserCacheData.ServerUrl, UserCacheData.Guid.ToString(), message, CommonConstant.APP_ID, CommonConstant.DEVICE_ID, $"{DeviceInfo.GetName()} - {DeviceInfo.GetVersion()}", PluginMethod.GetVersion(), DeviceInfo.GetModel()));
+            CeateArticleResponse response = await Task.Run(() => MobileSharedMethod.CreateArticleToOcean(UserCacheData.ServerUrl, UserCacheData.Guid.ToString(), message, Constant.APP_ID, CommonConstant.DEVICE_ID, $"{DeviceInfo.GetName()} - {DeviceInfo.GetVersion()}", PluginMethod.GetVersion(), DeviceInfo.GetModel()));
             if (response.HasError())
             {
                 if (response.IsAuthFailed())

@@ -76,8 +76,8 @@ namespace VirtualTrade.Screen.Forum.ForumList
                         addData(fForumStatus, VirtualTradeDataCenter.PopularArticleList);
                     }
                     break;
-                case ForumStatus.Stock:
-                case ForumStatus.Historical:
+                case ForumStatus.IndividualStock:
+                case ForumStatus.MyIndividual:
                     if (!string.IsNullOrEmpty(fStockId))
                     {
                         if (await VirtualTradeDataCenter.RefreshStockArticleList(fOutputLayout, fStockId, fStockName, fArticleId, fFetchsize))//請求留言區

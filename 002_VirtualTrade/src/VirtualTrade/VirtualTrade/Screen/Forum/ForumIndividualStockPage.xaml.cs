@@ -34,7 +34,7 @@ namespace VirtualTrade.Screen.Forum
             MovableScrollView = fForumList.Scroll;
             fInputView.OnSendBtn = onSendBtn;
 
-            if(CommonConstant.DEVICE_ID == DeviceType.iOS)
+            if(CommonConstant.DEVICE_ID == DeviceType.Ios)
             {
                 // trick to initialize editor (work well before keyboard show) 
                 fInputView.SetIsFocus(true);

@@ -13,9 +13,9 @@ using VirtualTrade.Screen.Forum.Other;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using static MobileFrontend.Module.CommonConstant;
-using static MobileFrontend.Module.DataService.VariableClass;
+using MobileFrontend.Module.DataService.VariableClass;
 using static MobileFrontend.Module.Interface.AndroidBug5497Helper;
-using static VirtualTrade.Module.VariableClass;
+using VirtualTrade.Module.VariableClass;
 
 namespace VirtualTrade.Screen.Forum
 {
@@ -134,7 +134,7 @@ namespace VirtualTrade.Screen.Forum
                 setNowStatus(fNowStatus);
             }
 
-            if (DEVICE_ID == DeviceType.iOS)
+            if (DEVICE_ID == DeviceType.Ios)
             {
                 fInputView.SetIsFocus(true);
                 fInputView.SetIsFocus(false);

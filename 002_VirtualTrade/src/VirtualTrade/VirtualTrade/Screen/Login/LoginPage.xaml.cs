@@ -98,7 +98,7 @@ namespace VirtualTrade.Screen.Login
             {
                 Handle_Unfocused(null, null);
             }
-            else if (CommonConstant.DEVICE_ID == DeviceType.IOS)
+            else if (CommonConstant.DEVICE_ID == DeviceType.Ios)
             {
                 KeyBoardMethod.SetKeyboardNotification(false);
             }
@@ -167,7 +167,7 @@ namespace VirtualTrade.Screen.Login
             {
                 fMainLayout.TranslateTo(0, fPasswordLayout.Y + fPasswordLayout.Height - DeviceInfo.ScreenHeight, 200);
             }
-            else if (CommonConstant.DEVICE_ID == DeviceType.IOS)
+            else if (CommonConstant.DEVICE_ID == DeviceType.Ios)
             {
                 KeyBoardMethod.SetMovingHeight(DeviceInfo.ScreenHeight - fPasswordLayout.Y - fPasswordLayout.Height);
             }
@@ -201,7 +201,7 @@ namespace VirtualTrade.Screen.Login
                     FlurryManager.Instance.LogEvent("FB登入成功");
                     break;
 
-                case LoginType.Default:
+                case LoginType.Normal:
                     FlurryManager.Instance.LogEvent("一般登入成功");
                     break;
             }

@@ -1,20 +1,15 @@
 using MobileFrontend;
 using MobileFrontend.Screen;
-using MobileFrontend.Util;
 using VirtualTrade.Module;
-using VirtualTrade.MsgH;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using VirtualTrade.Util;
 using Xamarin.Forms.PlatformConfiguration;
 using Xamarin.Forms.PlatformConfiguration.iOSSpecific;
 using VirtualTrade.Screen.SharingView;
-using VirtualTrade.Util.Extension;
 using VirtualTrade.Screen.Arena;
 using System;
 using Xamarin.Forms.Internals;
 using MobileFrontend.Visual.MarkupExtension;
-using MobileWin;
 using FFImageLoading.Forms;
 using VirtualTrade.Screen.Forum;
 using VirtualTrade.Screen.More;
@@ -22,7 +17,6 @@ using VirtualTrade.Screen.Leaderboard;
 
 namespace VirtualTrade.Screen.Main
 {
-	[XamlCompilation(XamlCompilationOptions.Compile)]
 	public partial class MainPage : MobileFrontend.Screen.KeyboardOverlapPage
 	{
 		private RelativeLayout fMainLayout;

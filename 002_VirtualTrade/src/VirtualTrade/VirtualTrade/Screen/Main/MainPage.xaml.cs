@@ -246,7 +246,7 @@ namespace VirtualTrade.Screen.Main
 
         void onNeedOpenWebPage(string title, string url)
         {
-            VirtualTradeMethod.PushModalAsyncBlockBoubleClick(this, new WebPage(title, url));
+            VirtualTradeMethod.PushModalAsyncBlockBoubleClick(this, new Web.WebPage(title, url));
         }
 
         void setHamburgerWithMask(bool isAppear)
@@ -376,10 +376,10 @@ namespace VirtualTrade.Screen.Main
             }
             switch (fHamburgerMenu.NowStatus)
             {
-                case HamburgerMenuStatus.Open:
+                case HamburgerMenuStatus.Appear:
                     setHamburgerWithMask(false);
                     break;
-                case HamburgerMenuStatus.Close:
+                case HamburgerMenuStatus.Disappear:
                     fIconAndNameView.RefreshDisplay();
                     setHamburgerWithMask(true);
                     refreshAccountList();
@@ -447,7 +447,7 @@ namespace VirtualTrade.Screen.Main
 
         void onMaskClicked(object sender, EventArgs e)
         {
-            if (fHamburgerMenu.NowStatus == HamburgerMenuStatus.Open)
+            if (fHamburgerMenu.NowStatus == HamburgerMenuStatus.Appear)
             {
                 onHamburgerMenuClicked();
             }

@@ -1,10 +1,9 @@
 using System;
 using FFImageLoading.Transformations;
-using MobileFrontend.Module.DataService;
+using MobileFrontend.Module.DataService.VariableClass;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
-using MobileFrontend.Module.FrameworkCommon;
 using VirtualTrade.Module;
 
 namespace VirtualTrade.Screen.Forum.AskStockBar
@@ -70,7 +69,7 @@ namespace VirtualTrade.Screen.Forum.AskStockBar
                     SetAskMemberCount(memberCount);
                 }
             }
-            VariableClass.IsTodayAskedStockTendencyResponse response = await VirtualTradeDataCenter.IsTodayAskedStockTendency(fOutputLayout, fStockId);
+            IsTodayAskedStockTendencyResponse response = await VirtualTradeDataCenter.IsTodayAskedStockTendency(fOutputLayout, fStockId);
             if (response != null)
             {
                 IsTodayAskDone = response.IsAsked;

@@ -1,16 +1,6 @@
-using MobileFrontend.Model;
-using MobileFrontend.Language;
-using MobileFrontend.Loading;
 using MobileFrontend;
 using MobileFrontend.Module;
-using MobileFrontend.Utility;
-using MobileFrontend.Visual.Background;
-using MobileFrontend.Visual.Cell;
-using MobileFrontend.Visual.Document;
 using MobileFrontend.Visual.Element;
-using MobileFrontend.Visual.Layout;
-using MobileFrontend.Visual.Page;
-using MobileFrontend.Visual.View;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using System.Collections.ObjectModel;

@@ -90,7 +90,7 @@ namespace VirtualTrade.Screen.Forum.Other
 
             switch (CommonConstant.DEVICE_ID)
             {
-                case DeviceType.IOS: initializeEditorInIOS(); break;
+                case DeviceType.Ios: initializeEditorInIOS(); break;
                 case DeviceType.Android: initializeEditorInAndroid(); break;
             }
         }

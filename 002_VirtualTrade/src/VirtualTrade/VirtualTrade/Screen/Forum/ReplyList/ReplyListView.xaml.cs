@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using MobileFrontend.Visual.Element;
-using MobileFrontend.Visual.Cell;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using FFImageLoading.Forms;

@@ -1,5 +1,4 @@
 using System;
-using MobileFrontend.Visual.Cell;
 using MobileFrontend.Module.DataService.VariableClass;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -1,6 +1,5 @@
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using MobileFrontend.Pages;
 
 namespace VirtualTrade.Screen.Main.HamburgerMenu
 {

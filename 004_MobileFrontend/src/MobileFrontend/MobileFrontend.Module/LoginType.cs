@@ -1,0 +1,7 @@
+// How the player logged in.
+namespace MobileFrontend.Module {
+	public enum LoginType {
+		Normal,
+		Facebook,
+	}
+}
