@@ -7,6 +7,6 @@ using System.Runtime.CompilerServices;
 namespace Packages {
     internal static class DeviceLog {
         internal static Action<string> Output;
-        internal static void Write(string line) { if (Output != null) Output(line); else Console.WriteLine(line); }
+        internal static void Write(string line) => Output?.Invoke(line);
     }
 }

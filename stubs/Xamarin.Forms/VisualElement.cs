@@ -111,7 +111,7 @@ namespace Xamarin.Forms
 
 		protected override void ClearItems() { var old = this.ToArray(); base.ClearItems(); foreach (var item in old) fRemoved(item); }
 
-		internal void Move(T item, int index) { if (base.Remove(item)) base.InsertItem(Math.Min(index, Count), item); }
+		internal void Move(T item, int index) { int old = IndexOf(item); if (old >= 0) { base.RemoveItem(old); base.InsertItem(Math.Min(index, Count), item); } }
 	}
 
 	[ContentProperty("Text")]

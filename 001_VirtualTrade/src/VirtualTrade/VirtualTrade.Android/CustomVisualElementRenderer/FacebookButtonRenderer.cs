@@ -15,6 +15,8 @@ using Xamarin.Facebook.Login;
 using Xamarin.Facebook;
 using VirtualTrade.Module;
 
+[assembly: ExportRenderer(typeof(FacebookButton), typeof(FacebookButtonRenderer))]
+
 namespace VirtualTrade.Droid.CustomVisualElementRenderer
 {
     public class FacebookButtonRenderer : Xamarin.Forms.Platform.Android.ButtonRenderer
