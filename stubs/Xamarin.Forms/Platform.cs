@@ -313,15 +313,20 @@ namespace Xamarin.Forms.Internals
 			SynchronizationContext.SetSynchronizationContext(fContext);
 		}
 
-		// Work in flight: an async void method begun on the main thread (unless an alert waits for the device),
-		// or a busy thread-pool worker (a Task.Run whose continuation will come here) other than the caller.
-		public static bool IsBusy {
-			get {
-				ThreadPool.GetMaxThreads(out int max, out _);
-				ThreadPool.GetAvailableThreads(out int free, out _);
-				return fOperations > 0 && Alerts.Count == 0 || max - free > (Thread.CurrentThread.IsThreadPoolThread ? 1 : 0);
-			}
-		}
+		// Threads other than the main one running work that flowed from the main thread's actions (a Task.Run whose
+		// continuation will come here): the execution context carries a mark that is seen as it enters and leaves a thread.
+		static int fAppWorkers;
+		[ThreadStatic] static bool tCounted;
+		static readonly object fMark = new object();
+		static readonly AsyncLocal<object> fAppFlow = new AsyncLocal<object>(args => {
+			bool app = args.CurrentValue != null;
+			if (!args.ThreadContextChanged || Thread.CurrentThread == MainThread || app == tCounted) return;
+			tCounted = app;
+			if (app) Interlocked.Increment(ref fAppWorkers); else Interlocked.Decrement(ref fAppWorkers);
+		});
+
+		// Work in flight: an async void method begun on the main thread (unless an alert waits for the device), or app work on another thread.
+		public static bool IsBusy => fOperations > 0 && Alerts.Count == 0 || fAppWorkers > 0;
 
 		// Runs queued work on the calling thread (the main thread from then on) until nothing is queued, nothing is
 		// busy and nothing came for quietMs; false when timeoutMs passed first.
@@ -339,8 +344,10 @@ namespace Xamarin.Forms.Internals
 					}
 					action = fQueue.Dequeue();
 				}
+				fAppFlow.Value = fMark;
 				try { action(); }
 				catch (Exception ex) when (UnhandledException != null) { UnhandledException(ex); }
+				finally { fAppFlow.Value = null; }
 			}
 		}
 
