@@ -1,7 +1,15 @@
-// XAML machinery: the generated InitializeComponent loads first-commit MobileFrontend views from their embedded .xaml.
+// XAML machinery: the generated InitializeComponent loads first-commit views from their embedded .xaml.
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text.RegularExpressions;
+using MobileFrontend.BaseComponent;
+using MobileFrontend.Module.DataService.VariableClass;
 using MobileFrontend.Screen;
 using MobileFrontend.Screen.ConfirmView;
 using Xamarin.Forms;
+using Xamarin.Forms.Internals;
 using Xunit;
 
 namespace VirtualTrade.Tests {
@@ -30,6 +38,37 @@ namespace VirtualTrade.Tests {
             Assert.Equal(15, view.BodyAreaPadding.Top);
             Assert.Equal(0x80 / 255.0, view.BackgroundMaskColor.A, 3);
             Assert.Equal(0xFB / 255.0, view.BodyBackgroundColor.G, 3);
+        }
+
+        // Each view and page of the app and the library is built once, without a device, and gets every x:Name field.
+        [Fact]
+        public void EveryXamlOfTheAppAndTheLibraryLoads() {
+            Platform.Reset();
+            Assembly.Load("MobileFrontend.Droid");
+            PropertiesController.Application = new Application();
+            var assemblies = new[] { typeof(App).Assembly, typeof(ConfirmView).Assembly };
+            int loaded = 0;
+            foreach (var assembly in assemblies)
+                foreach (var resource in assembly.GetManifestResourceNames().Where(n => n.EndsWith(".xaml"))) {
+                    string xaml = new StreamReader(assembly.GetManifestResourceStream(resource)).ReadToEnd();
+                    var type = assembly.GetType(Regex.Match(xaml, "x:Class=\"([^\"]+)\"").Groups[1].Value);
+                    if (type == null) continue; // its code-behind is kept out of the build
+                    var ctor = type.GetConstructors().OrderBy(c => c.GetParameters().Length).First();
+                    object built = ctor.Invoke(ctor.GetParameters().Select(Sample).ToArray());
+                    foreach (Match name in Regex.Matches(xaml, "x:Name=\"([^\"]+)\""))
+                        Assert.NotNull(type.GetField(name.Groups[1].Value, BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(built) ?? (built as Element)?.FindByName<object>(name.Groups[1].Value));
+                    loaded++;
+                }
+            Assert.Equal(43, loaded);
+            Platform.Reset();
+        }
+
+        static object Sample(ParameterInfo parameter) {
+            var type = parameter.ParameterType;
+            if (parameter.HasDefaultValue) return parameter.DefaultValue;
+            if (type == typeof(string)) return "2330";
+            if (type == typeof(ArticleData)) return new ArticleData { HeadImagePath = "http://127.0.0.1/head.png", NickName = "股神小明", Content = "看多", StockId = "2330", StockName = "台積電" };
+            return Activator.CreateInstance(type);
         }
     }
 }
