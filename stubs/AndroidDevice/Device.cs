@@ -47,12 +47,13 @@ namespace AndroidDevice {
             Run(() => Activity.Start(launcher));
         }
 
-        // A finger on the middle of the element: the topmost thing there that takes a tap, as Android dispatches touches.
+        // A finger on the middle of the element (or on the point "@X,Y" of the screen): the topmost thing there that takes a tap, as Android dispatches touches.
         public void Tap(string nameOrText) {
             Run(() => {
                 var all = OnScreen();
-                var target = Find(all, nameOrText, e => true);
-                double x = target.X + target.Width / 2, y = target.Y + target.Height / 2;
+                var point = nameOrText.StartsWith("@") ? nameOrText.Substring(1).Split(',').Select(double.Parse).ToArray() : null;
+                var target = point == null ? Find(all, nameOrText, e => true) : new Seen();
+                double x = point?[0] ?? target.X + target.Width / 2, y = point?[1] ?? target.Y + target.Height / 2;
                 var under = all.Where(s => s.Contains(x, y) && !(s.Element is VisualElement v && v.InputTransparent)).Select(s => s.Element).Reverse();
                 for (Element e = target.Element; e != null; e = e.Parent) under = under.Append(e);
                 if (!under.Any(TryTap)) throw new InvalidOperationException("nothing takes a tap at " + nameOrText);
@@ -69,10 +70,13 @@ namespace AndroidDevice {
             return false;
         }
 
-        // Types into an Entry or Editor (by name or placeholder), then completes it as the keyboard's action key does.
+        // Types into an Entry or Editor (by name or placeholder, or the nearest one to a shown name or text), then completes it as the keyboard's action key does.
         public void Type(string name, string text) {
             Run(() => {
-                var input = (InputView)Find(OnScreen(), name, e => e is InputView).Element;
+                var all = OnScreen();
+                InputView input = null;
+                for (var p = Find(all, name, e => true).Element; input == null && p != null; p = p.Parent)
+                    input = all.Select(s => s.Element).OfType<InputView>().LastOrDefault(i => i == p || Inside(i, p));
                 input.Focus();
                 input.Text = text;
                 input.SendCompleted();
@@ -143,12 +147,24 @@ namespace AndroidDevice {
             if (error != null) throw error;
         }
 
-        // The topmost element on screen named so (x:Name), else showing that text, placeholder or image source.
+        // The topmost element on screen named so (x:Name), else showing that text, placeholder or image source, else of that type.
+        // "OUTER > INNER": INNER found among the elements inside OUTER.
         static Seen Find(List<Seen> all, string nameOrText, Func<Element, bool> match) {
+            int at = nameOrText.LastIndexOf(" > ");
+            if (at > 0) {
+                var outer = Find(all, nameOrText.Substring(0, at), e => true).Element;
+                return Find(all.Where(s => Inside(s.Element, outer)).ToList(), nameOrText.Substring(at + 3), match);
+            }
             var candidates = all.Where(s => match(s.Element)).ToList();
             return candidates.LastOrDefault(s => s.Element.StyleId == nameOrText)
                 ?? candidates.LastOrDefault(s => Text(s.Element) == nameOrText || (s.Element as InputView)?.Placeholder == nameOrText || (s.Element as Image)?.Source?.ToString() == nameOrText)
+                ?? candidates.LastOrDefault(s => s.Element.GetType().Name == nameOrText)
                 ?? throw new InvalidOperationException("nothing on screen is named or shows " + nameOrText);
+        }
+
+        static bool Inside(Element e, Element outer) {
+            for (e = e.Parent; e != null; e = e.Parent) if (e == outer) return true;
+            return false;
         }
 
         static List<Seen> OnScreen() {

@@ -34,7 +34,7 @@ namespace VirtualTradeServer {
         public string BaseUrl { get; }
         public State State { get; }
 
-        public void Stop() => fApp.StopAsync().GetAwaiter().GetResult();
+        public void Stop() => Task.Run(() => fApp.StopAsync()).GetAwaiter().GetResult(); // off the caller's context: a test's thread is the app's main thread
 
         public void Dispose() {
             Stop();

@@ -275,8 +275,8 @@ namespace VirtualTrade.Screen.Main
                     fInvestmentAccountView.SetLastItemSelect();
                     var result = fInvestmentAccountView.GetSelectAccount();
                     var redirect = UserCacheData.ServerUrl + result.AccountUrl;
+                    onHamburgerAccountTapped(result.AccountType, result.Name);
                     onAccountItemToUrl(redirect);
-                    onHamburgerAccountTapped(InvestmentAccountType.Stock, result.Name);
                 }
             }
         }
@@ -398,6 +398,7 @@ namespace VirtualTrade.Screen.Main
         {
             FlurryManager.Instance.LogEvent("點擊選單-我的投資帳戶");
             setPage(PageIndex.Account);
+            fIsToAccountPageByHamburger = false;
             fSharingWebView.Source = url;
             setHamburgerWithMask(false);
         }
