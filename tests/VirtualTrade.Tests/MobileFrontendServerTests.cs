@@ -29,20 +29,6 @@ namespace VirtualTrade.Tests {
             RegisterMethod.InitialData(fLayout, confirm);
         }
 
-        // Runs the app's call on the stand-in's main thread, as a page's handler would, until it and the work it posted
-        // are done (RunUntilIdle alone never sees xunit's own busy pool threads go idle).
-        static void Run(Func<Task> work) {
-            SynchronizationContext previous = SynchronizationContext.Current;
-            Task task = null;
-            Platform.Post(() => task = work());
-            long end = Environment.TickCount64 + 10000;
-            try {
-                while ((task == null || !task.IsCompleted || Platform.QueuedWork > 0) && Environment.TickCount64 < end) Platform.RunUntilIdle(10, 20);
-            } finally { SynchronizationContext.SetSynchronizationContext(previous); }
-            Assert.True(task?.IsCompleted == true);
-            task.GetAwaiter().GetResult();
-        }
-
         (string, string) LastConfirm() => (fConfirms.Last().Title, fConfirms.Last().Message);
 
         [Fact]

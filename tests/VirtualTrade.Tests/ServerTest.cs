@@ -1,4 +1,7 @@
 using System;
+using System.Threading;
+using System.Threading.Tasks;
+using Xamarin.Forms.Internals;
 using VirtualTradeServer;
 using Xunit;
 
@@ -13,6 +16,18 @@ namespace VirtualTrade.Tests {
         protected ServerTest() {
             Environment.SetEnvironmentVariable("VT_CONFIG_URL", Server.BaseUrl);
         }
+
+        // Runs the app's call on the stand-in's main thread, as a page's handler would, until it and the work it started are done.
+        protected static T Run<T>(Func<Task<T>> work) {
+            SynchronizationContext previous = SynchronizationContext.Current;
+            Task<T> task = null;
+            Platform.Post(() => task = work());
+            try { Assert.True(Platform.RunUntilIdle(), "the call did not finish"); }
+            finally { SynchronizationContext.SetSynchronizationContext(previous); }
+            return task.GetAwaiter().GetResult();
+        }
+
+        protected static void Run(Func<Task> work) => Run(async () => { await work(); return true; });
 
         public virtual void Dispose() {
             Server.Dispose();

@@ -2,7 +2,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Threading;
 using System.Threading.Tasks;
 using MobileFrontend.BaseComponent;
 using MobileFrontend.Module;
@@ -27,21 +26,7 @@ namespace VirtualTrade.Tests {
             VirtualTradeDataCenter.InitForumData();
         }
 
-        // Runs the call on the stand-in's main thread, as a page would, until it and what it posted are done
-        // (under xunit a pool thread is always busy, so RunUntilIdle alone never sees the app idle).
-        static T Run<T>(Func<Task<T>> work) {
-            SynchronizationContext previous = SynchronizationContext.Current;
-            Task<T> task = null;
-            Platform.Post(() => task = work());
-            try {
-                for (long end = Environment.TickCount64 + 10000; task == null || !task.IsCompleted || Platform.QueuedWork > 0; Platform.RunUntilIdle(10, 50))
-                    Assert.True(Environment.TickCount64 < end, "the call did not finish");
-            }
-            finally { SynchronizationContext.SetSynchronizationContext(previous); }
-            return task.GetAwaiter().GetResult();
-        }
-
-        void Login(string account) => Run(async () => { await LoginMethod.Login(account, "abc123", false); return true; });
+        void Login(string account) => Run(() => LoginMethod.Login(account, "abc123", false));
 
         VirtualTradeServer.Member Me => Server.State.FindMember(UserDefault.GetInstance().Account);
 
