@@ -3,5 +3,6 @@ namespace MobileFrontend.Module {
 	public enum DeviceType {
 		Ios = 1,
 		Android = 2,
+		iPhone5 = 3,
 	}
 }

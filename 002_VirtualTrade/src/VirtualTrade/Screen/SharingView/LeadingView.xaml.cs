@@ -64,7 +64,7 @@ namespace VirtualTrade.Screen.SharingView
 				BackgroundColor = Color.Transparent
 			};
 			fConfirmBtn.Clicked += onConfirmBtnClick;
-			if (MobileFrontend.Module.Interface.DeviceInfo.ScreenHeight <= CommonConstant.LAYOUT_HEIGHT) // 4 吋螢幕 (iPhone5)
+			if (CommonConstant.DEVICE_ID == DeviceType.iPhone5)
 			{
 				fMainLayout.Children.Add(fConfirmBtn,
 					Constraint.RelativeToParent((parent) => parent.Width * 0.328),
