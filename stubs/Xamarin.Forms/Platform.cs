@@ -325,8 +325,9 @@ namespace Xamarin.Forms.Internals
 			if (app) Interlocked.Increment(ref fAppWorkers); else Interlocked.Decrement(ref fAppWorkers);
 		});
 
-		// Work in flight: an async void method begun on the main thread (unless an alert waits for the device), or app work on another thread.
-		public static bool IsBusy => fOperations > 0 && Alerts.Count == 0 || fAppWorkers > 0;
+		// Work in flight: an async void method begun on the main thread (unless an alert waits for the device), app work on
+		// another thread, or work queued to the thread pool that no thread has taken yet.
+		public static bool IsBusy => fOperations > 0 && Alerts.Count == 0 || fAppWorkers > 0 || ThreadPool.PendingWorkItemCount > 0;
 
 		// Runs queued work on the calling thread (the main thread from then on) until nothing is queued, nothing is
 		// busy and nothing came for quietMs; false when timeoutMs passed first.

@@ -22,7 +22,10 @@ namespace VirtualTrade.Tests {
             SynchronizationContext previous = SynchronizationContext.Current;
             Task<T> task = null;
             Platform.Post(() => task = work());
-            try { Assert.True(Platform.RunUntilIdle(), "the call did not finish"); }
+            try {
+                for (long end = Environment.TickCount64 + 10000; task?.IsCompleted != true; Platform.RunUntilIdle())
+                    Assert.True(Environment.TickCount64 < end, "the call did not finish");
+            }
             finally { SynchronizationContext.SetSynchronizationContext(previous); }
             return task.GetAwaiter().GetResult();
         }
