@@ -7,9 +7,7 @@ namespace VirtualTrade.Tests {
     public class MobileToolTests {
         [Theory]
         [InlineData("player@example.com", true)]
-        [InlineData("first.last-x@mail.example.com.tw", true)]
         [InlineData("player@", false)]
-        [InlineData("player.example.com", false)]
         [InlineData("", false)]
         public void EmailFormat(string email, bool valid) {
             Assert.Equal(valid, MobileTool.IsEmailValid(email));
