@@ -169,12 +169,13 @@ namespace AndroidDevice {
 
         static List<Seen> OnScreen() {
             var all = new List<Seen>();
-            if (Activity.Top != null && Platform.TopPage != null) Collect(all, Platform.TopPage, 0, 0, 0);
+            if (Activity.Top != null && Platform.TopPage != null) Collect(all, Platform.TopPage, 0, 0, 0, null);
             return all;
         }
 
-        // Visible: IsVisible all the way up and not moved off the screen sideways (a menu slid out). A cell has its view's bounds.
-        static void Collect(List<Seen> all, Element e, int depth, double x, double y) {
+        // Visible: IsVisible all the way up, not moved off the screen sideways (a menu slid out) and, inside a ScrollView, within its bounds (clip),
+        // where only the part inside them is hit. A cell has its view's bounds.
+        static void Collect(List<Seen> all, Element e, int depth, double x, double y, Seen clip) {
             var seen = new Seen { Element = e, Depth = depth };
             if ((e as VisualElement ?? (e as ViewCell)?.View) is VisualElement v) {
                 if (!v.IsVisible) return;
@@ -184,9 +185,16 @@ namespace AndroidDevice {
                 seen.Height = v.Height;
                 if (seen.X >= Platform.ScreenWidth || seen.X < 0 && seen.X + seen.Width <= 0) return;
                 if (v == e) { x = seen.X - ((v as ScrollView)?.ScrollX ?? 0); y = seen.Y - ((v as ScrollView)?.ScrollY ?? 0); }
+                if (clip != null) {
+                    double left = Math.Max(seen.X, clip.X), top = Math.Max(seen.Y, clip.Y);
+                    double right = Math.Min(seen.X + seen.Width, clip.X + clip.Width), bottom = Math.Min(seen.Y + seen.Height, clip.Y + clip.Height);
+                    if (right < left || bottom < top || right == left && seen.Width > 0 || bottom == top && seen.Height > 0) return;
+                    seen.X = left; seen.Y = top; seen.Width = right - left; seen.Height = bottom - top;
+                }
+                if (v is ScrollView) clip = seen;
             }
             all.Add(seen);
-            foreach (var c in e.LogicalChildren) Collect(all, c, depth + 1, x, y);
+            foreach (var c in e.LogicalChildren) Collect(all, c, depth + 1, x, y, clip);
         }
 
         static string Text(Element e) => e is Label l ? l.Text ?? l.FormattedText?.ToString() : e is Button b ? b.Text : e is InputView i && !string.IsNullOrEmpty(i.Text) ? i.Text : null;

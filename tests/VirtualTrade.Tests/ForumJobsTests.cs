@@ -44,6 +44,7 @@ namespace VirtualTrade.Tests {
             Assert.DoesNotContain("鴻海電動車題材再度發酵。", screen); // older: not fetched yet
 
             Phone.Scroll("fPopularList > fScrollView");
+            Phone.Scroll("fPopularList > fScrollView"); // on to the older ones
             screen = Phone.Screen();
             Assert.Contains("鴻海電動車題材再度發酵。", screen);
             Assert.Equal(1, Liked(2)); // 0050's two likes, one of them the player's
@@ -109,6 +110,7 @@ namespace VirtualTrade.Tests {
             Assert.DoesNotContain(1, Find(6).LikedBy);
 
             Phone.Scroll("fPopularList > fScrollView");
+            Phone.Scroll("fPopularList > fScrollView"); // on to the older ones
             Phone.Tap("btn_messenger_org"); // article 1 and its replies 13 (liked) and 14
             Assert.Equal(1, Liked(1));
             Phone.Tap("ReplyListViewCell > btn_like");
@@ -123,6 +125,7 @@ namespace VirtualTrade.Tests {
         public void J16_RepliesOpenPostAndBack() {
             OpenForum();
             Phone.Scroll("fPopularList > fScrollView");
+            Phone.Scroll("fPopularList > fScrollView"); // on to the older ones
             Phone.Tap("btn_messenger_org");
             string screen = Phone.Screen();
             Assert.Contains("ForumReplyPage", screen);
