@@ -244,7 +244,8 @@ namespace Xamarin.Forms.Internals
 				return w && v.GetValue(RelativeLayout.WidthConstraintProperty) == null || h && v.GetValue(RelativeLayout.HeightConstraintProperty) == null;
 			var view = v as View;
 			bool aligned = view != null && (w && view.HorizontalOptions.Alignment != LayoutAlignment.Fill || h && view.VerticalOptions.Alignment != LayoutAlignment.Fill);
-			if (v.Parent is ContentView || v.Parent is ContentPage) return aligned || v.Parent is ContentView c && SizesToContent(c); // or fills a view that fits it
+			if (v.Parent is ContentView c) return aligned || SizesToContent(c); // or fills a view that fits its content
+			if (v.Parent is ContentPage) return aligned;
 			if (v.Parent is StackLayout s) return aligned || (s.Orientation == StackOrientation.Vertical ? h : w);
 			return true;
 		}
