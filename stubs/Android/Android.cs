@@ -126,7 +126,8 @@ namespace Android.Views {
     public class View : Java.Lang.Object {
         public Content.Context Context { get; }
         public View(Content.Context context) { Context = context; }
-        public virtual bool PerformClick() => false;
+        public event EventHandler Click;
+        public virtual bool PerformClick() { Click?.Invoke(this, EventArgs.Empty); return Click != null; }
         public void SetBackgroundColor(Graphics.Color color) { }
     }
 }

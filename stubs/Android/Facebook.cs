@@ -72,6 +72,7 @@ namespace Xamarin.Facebook.Login.Widget {
         public LoginBehavior LoginBehavior { get; set; }
         public void SetReadPermissions(params string[] permissions) { }
         public override bool PerformClick() {
+            base.PerformClick(); // the app's click listener first, as the Facebook button calls it before logging in
             LoginManager.Instance.LogIn((Activity)Context);
             return true;
         }

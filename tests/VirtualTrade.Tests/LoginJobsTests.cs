@@ -80,6 +80,17 @@ namespace VirtualTrade.Tests {
                 Phone.Tap("fFacebookButton"); // the register page's: the "FacebookRegister" message
                 Assert.StartsWith("MainPage", Phone.Screen());
                 Assert.Equal("newfan@example.com", Server.State.FindMember("newfan@example.com").FacebookUser);
+                Phone.Tap("fLeadingImage");
+                Phone.Tap("fLeadingImage");
+                Server.State.ExpireToken("newfan@example.com"); // back on the login page, then in with an account, remembered
+                Phone.Tap("更多");
+                Phone.Alert("確定");
+                Phone.Tap("記住我");
+                Phone.Type("fEntryAccount", "player1");
+                Phone.Type("fEntryPassword", "abc123");
+                Phone.Quit();
+                new Device(PropertiesFile).Launch(); // the next start logs in with that account, not Facebook
+                Assert.Equal(Server.State.FindMember("player1").MemberPk, Server.State.Sessions.Last().MemberPk);
             } finally { Environment.SetEnvironmentVariable("VT_FACEBOOK_USER", null); }
         }
 

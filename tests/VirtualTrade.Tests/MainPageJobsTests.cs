@@ -1,5 +1,6 @@
 // Jobs J7-J11: the main page's account tab, creating accounts, the hamburger menu and the tabs, as a player uses them on the device.
 using System.Linq;
+using VirtualTradeServer;
 using Xunit;
 
 namespace VirtualTrade.Tests {
@@ -26,6 +27,13 @@ namespace VirtualTrade.Tests {
             Assert.Contains("fGeneralTitle \"我的帳戶\"", Phone.Screen());
             Assert.Contains("CreateAccountView", Phone.Screen());
             Assert.Contains("Button \"創建帳戶\"", Phone.Screen());
+            Server.State.FindMember("player3").Accounts.Add(new InvestAccount { Id = 20, Name = "股票帳戶1" }); // opened on another phone meanwhile
+            Phone.Tap("創建帳戶");
+            Phone.Tap("確定"); // the new account, the list's last, is shown
+            Phone.Tap("排行榜");
+            Phone.Tap("帳戶"); // back by its tab: the menu's first account, the one it marks
+            Assert.Contains(Url("MobileVT/Account.aspx?accountId=20"), Phone.Screen());
+            Assert.Contains("fAccountName \"股票帳戶1\"", Phone.Screen());
         }
 
         [Fact]

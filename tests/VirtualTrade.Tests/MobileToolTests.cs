@@ -28,8 +28,7 @@ namespace VirtualTrade.Tests {
             DateTime time = new DateTime(2024, 5, 6, 7, 8, 9, DateTimeKind.Utc);
             long unix = MobileTool.GetUnixTime(time);
             Assert.Equal(1714979289, unix);
-            // Method.GetCreateTimeText hands milliseconds back.
-            Assert.Equal(time, MobileTool.UnixTimeToDateTime(unix * 1000).ToUniversalTime());
+            Assert.Equal(time, MobileTool.UnixTimeToDateTime(unix).ToUniversalTime());
         }
 
         [Fact]

@@ -48,6 +48,14 @@ namespace VirtualTrade.Tests {
             Assert.EndsWith("accountId=3", VirtualTradeDataCenter.AccountList[1].AccountUrl);
             Assert.False(VirtualTradeDataCenter.IsAccountHasFree());
             Assert.Empty(fLayout.Children);
+
+            Login("player3"); // cancelled in flight, as the main page does when it goes: the answer is dropped
+            Assert.False(Run(() => {
+                Task<bool> refresh = VirtualTradeDataCenter.RefreshAccountList(fLayout);
+                VirtualTradeDataCenter.CancelTokenSource();
+                return refresh;
+            }));
+            Assert.Equal(3, VirtualTradeDataCenter.AccountList.Count);
         }
 
         [Fact]

@@ -131,7 +131,7 @@ namespace MobileFrontend.Module {
 		}
 
 		public static DateTime UnixTimeToDateTime(long unixTime) {
-			var dateTime = new DateTime(1970, 1, 1).ToLocalTime().Add(TimeSpan.FromMilliseconds(unixTime));
+			var dateTime = new DateTime(1970, 1, 1).ToLocalTime().Add(TimeSpan.FromSeconds(unixTime));
 			return dateTime;
 		}
 

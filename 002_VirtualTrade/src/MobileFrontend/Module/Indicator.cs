@@ -48,7 +48,8 @@ namespace VirtualTrade.Module {
                 VerticalOptions = LayoutOptions.Center,
                 WidthRequest = 50,
                 HeightRequest = 50,
-                Color = Color.White
+                Color = Color.White,
+                IsVisible = false
             };
             switch (Device.RuntimePlatform) {
                 case Device.iOS:

@@ -75,7 +75,7 @@ namespace VirtualTrade.Module
     public static async Task<string> GetLoginUrl(RelativeLayout mainLayout, string redirect)
     {
       CancellationTokenSource tokenSource = fMethod2Token["GetLoginUrl"];
-      tokenSource = new CancellationTokenSource();
+      fMethod2Token["GetLoginUrl"] = tokenSource = new CancellationTokenSource();
 
       GetAccessTokenResponse response = await Task.Run(() =>
       {
@@ -99,7 +99,7 @@ namespace VirtualTrade.Module
     public static async Task<bool> RefreshAccountList(RelativeLayout mainLayout)
     {
       CancellationTokenSource tokenSource = fMethod2Token["RefreshAccountList"];
-      tokenSource = new CancellationTokenSource();
+      fMethod2Token["RefreshAccountList"] = tokenSource = new CancellationTokenSource();
 
       GetAccountListResponse response = await Task.Run(() =>
       {
@@ -132,7 +132,7 @@ namespace VirtualTrade.Module
     public static async Task<bool> RefreshGameList(RelativeLayout mainLayout)
     {
       CancellationTokenSource tokenSource = fMethod2Token["RefreshGameList"];
-      tokenSource = new CancellationTokenSource();
+      fMethod2Token["RefreshGameList"] = tokenSource = new CancellationTokenSource();
 
       GetGameListResponse response = await Task.Run(() =>
       {
@@ -165,7 +165,7 @@ namespace VirtualTrade.Module
     public static async Task<bool> RefreshKeysCount(RelativeLayout mainLayout)
     {
       CancellationTokenSource tokenSource = fMethod2Token["RefreshKeysCount"];
-      tokenSource = new CancellationTokenSource();
+      fMethod2Token["RefreshKeysCount"] = tokenSource = new CancellationTokenSource();
 
       GetKeysCountResponse response = await Task.Run(() =>
       {
@@ -203,7 +203,7 @@ namespace VirtualTrade.Module
     public static async Task<bool> RefreshShoppingGold(RelativeLayout mainLayout)
     {
       CancellationTokenSource tokenSource = fMethod2Token["RefreshShoppingGold"];
-      tokenSource = new CancellationTokenSource();
+      fMethod2Token["RefreshShoppingGold"] = tokenSource = new CancellationTokenSource();
 
       GetMemberBonusResponse response = await Task.Run(() =>
       {
@@ -230,7 +230,7 @@ namespace VirtualTrade.Module
     public static async Task<bool> BuyKeyCard(RelativeLayout mainLayout)
     {
       CancellationTokenSource tokenSource = fMethod2Token["BuyKeyCard"];
-      tokenSource = new CancellationTokenSource();
+      fMethod2Token["BuyKeyCard"] = tokenSource = new CancellationTokenSource();
 
       BuyKeyCardResponse response = await Task.Run(() =>
       {
@@ -268,7 +268,7 @@ namespace VirtualTrade.Module
     public static async Task<bool> CreateAccount(RelativeLayout mainLayout, InvestmentAccountType investmentAccountType)
     {
       CancellationTokenSource tokenSource = fMethod2Token["CreateAccount"];
-      tokenSource = new CancellationTokenSource();
+      fMethod2Token["CreateAccount"] = tokenSource = new CancellationTokenSource();
 
       CreateAccountResponse response = await Task.Run(() => 
       {
@@ -382,7 +382,7 @@ namespace VirtualTrade.Module
       long articleId, int fetchSize)
     {
       CancellationTokenSource tokenSource = fMethod2Token["RefreshPopularArticleList"];
-      tokenSource = new CancellationTokenSource();
+      fMethod2Token["RefreshPopularArticleList"] = tokenSource = new CancellationTokenSource();
 
       string serverUrl = UserCacheData.ServerUrl;
 
@@ -423,7 +423,7 @@ namespace VirtualTrade.Module
       long articleId, int fetchsize)
     {
       CancellationTokenSource tokenSource = fMethod2Token["RefreshStockArticleList"];
-      tokenSource = new CancellationTokenSource();
+      fMethod2Token["RefreshStockArticleList"] = tokenSource = new CancellationTokenSource();
 
       string serverUrl = UserCacheData.ServerUrl;
 
@@ -458,7 +458,7 @@ namespace VirtualTrade.Module
     public static async Task<bool> RefreshReplyArticleList(RelativeLayout mainLayout, long articleId)
     {
       CancellationTokenSource tokenSource = fMethod2Token["RefreshReplyArticleList"];
-      tokenSource = new CancellationTokenSource();
+      fMethod2Token["RefreshReplyArticleList"] = tokenSource = new CancellationTokenSource();
 
       GetReplyArticleListResponse response = await Task.Run(() =>
       {
@@ -484,7 +484,7 @@ namespace VirtualTrade.Module
     public static async Task<CreateArticleByStockResponse> CreateArticle(RelativeLayout mainLayout, string stockId, string content)
     {
       CancellationTokenSource tokenSource = fMethod2Token["CreateArticle"];
-      tokenSource = new CancellationTokenSource();
+      fMethod2Token["CreateArticle"] = tokenSource = new CancellationTokenSource();
 
       CreateArticleByStockResponse response = await Task.Run(() =>
       {
@@ -508,7 +508,7 @@ namespace VirtualTrade.Module
     public static async Task<ReplyArticleResponse> ReplyArticle(RelativeLayout mainLayout, string stockId, long articleId, string content)
     {
       CancellationTokenSource tokenSource = fMethod2Token["ReplyArticle"];
-      tokenSource = new CancellationTokenSource();
+      fMethod2Token["ReplyArticle"] = tokenSource = new CancellationTokenSource();
 
       ReplyArticleResponse response = await Task.Run(() =>
       {
@@ -532,7 +532,7 @@ namespace VirtualTrade.Module
     public static async Task<LikeArticleResponse> LikeArticle(RelativeLayout mainLayout, long articleId)
     {
       CancellationTokenSource tokenSource = fMethod2Token["LikeArticle"];
-      tokenSource = new CancellationTokenSource();
+      fMethod2Token["LikeArticle"] = tokenSource = new CancellationTokenSource();
 
       LikeArticleResponse response = await Task.Run(() =>
       {
@@ -556,7 +556,7 @@ namespace VirtualTrade.Module
     public static async Task<bool> RefreshAskStockTendencyAmount(RelativeLayout mainLayout, string stockId)
     {
       CancellationTokenSource tokenSource = fMethod2Token["RefreshAskStockTendencyAmount"];
-      tokenSource = new CancellationTokenSource();
+      fMethod2Token["RefreshAskStockTendencyAmount"] = tokenSource = new CancellationTokenSource();
 
       GetAskStockTendencyAmountResponse response = await Task.Run(() =>
       {
@@ -582,7 +582,7 @@ namespace VirtualTrade.Module
     public static async Task<IsTodayAskedStockTendencyResponse> IsTodayAskedStockTendency(RelativeLayout mainLayout, string stockId)
     {
       CancellationTokenSource tokenSource = fMethod2Token["IsTodayAskedStockTendency"];
-      tokenSource = new CancellationTokenSource();
+      fMethod2Token["IsTodayAskedStockTendency"] = tokenSource = new CancellationTokenSource();
 
       IsTodayAskedStockTendencyResponse response = await Task.Run(() =>
       {
@@ -606,7 +606,7 @@ namespace VirtualTrade.Module
     public static async Task<AddAskStockTendnecyLogResponse> AddAskStockTendnecyLog(RelativeLayout mainLayout, string stockId)
     {
       CancellationTokenSource tokenSource = fMethod2Token["AddAskStockTendnecyLog"];
-      tokenSource = new CancellationTokenSource();
+      fMethod2Token["AddAskStockTendnecyLog"] = tokenSource = new CancellationTokenSource();
 
       AddAskStockTendnecyLogResponse response = await Task.Run(() =>
       {
@@ -630,7 +630,7 @@ namespace VirtualTrade.Module
     public static async Task<bool> RefreshInventorys(RelativeLayout mainLayout)
     {
       CancellationTokenSource tokenSource = fMethod2Token["RefreshInventorys"];
-      tokenSource = new CancellationTokenSource();
+      fMethod2Token["RefreshInventorys"] = tokenSource = new CancellationTokenSource();
 
       GetInventorysResponse response = await Task.Run(() =>
       {

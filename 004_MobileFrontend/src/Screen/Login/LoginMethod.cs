@@ -31,7 +31,7 @@ namespace MobileFrontend.Screen.Login {
 
 		public static async Task GetConfig(string iosStoreUrl,string googlePlayUrl) {
 			GetConfigResponse response = await Task.Run<GetConfigResponse>(() => {
-				return MobileSharedMethod.GetConfig(CommonConstant.DEVICE_ID,AppId.VirtualTrade,PluginMethod.GetVersion());
+				return MobileSharedMethod.GetConfig(CommonConstant.DEVICE_ID,fNowAppId,PluginMethod.GetVersion());
 			});
 
 			if (response.HasError()) {
@@ -101,6 +101,7 @@ namespace MobileFrontend.Screen.Login {
 				UserDefault.GetInstance().Password = string.Empty;
 			}
 			UserDefault.GetInstance().AutoLogin = isUseAutoLogin;
+			UserDefault.GetInstance().FacebookAccessToken = string.Empty;
 			UserCacheData.Guid = new Guid(response.Guid);
 			UserCacheData.MemberPk = response.MemberPK;
 			UserCacheData.AuthToken = response.AuthToken;

@@ -79,6 +79,8 @@ namespace VirtualTrade.Droid.CustomVisualElementRenderer
             };
 
             LoginManager.Instance.RegisterCallback(MainActivity.FacebookCallbackManager, fbk);
+            // The login manager keeps one callback: take it back for this button whenever it is tapped
+            fFacebookLoginBtn.Click += (sender, args) => LoginManager.Instance.RegisterCallback(MainActivity.FacebookCallbackManager, fbk);
 
             fFacebookLoginBtn.SetTextColor(Xamarin.Forms.Color.Transparent.ToAndroid());
             fFacebookLoginBtn.SetBackgroundColor(Xamarin.Forms.Color.Transparent.ToAndroid());

@@ -181,7 +181,7 @@ namespace VirtualTrade.Screen.Forum.Other
                     if (fEditor.Height > fEditorMaxHeight)
                     {
                         double extraHeight = fEditorBackground.Padding.Top + fEditorBackground.Padding.Bottom + fEditorBackground.Margin.Top + fEditorBackground.Margin.Bottom;
-                        this.HeightRequest = fEditor.Height + extraHeight;
+                        this.HeightRequest = fEditorMaxHeight + extraHeight;
                     }
                 }
             };
@@ -192,8 +192,9 @@ namespace VirtualTrade.Screen.Forum.Other
                     return;
 
                 double extraHeight = fEditorBackground.Padding.Top + fEditorBackground.Padding.Bottom + fEditorBackground.Margin.Top + fEditorBackground.Margin.Bottom;
-                this.HeightRequest = fEditor.Height + extraHeight; 
-                fEditorBackground.HeightRequest = fEditor.Height + fEditorBackground.Padding.Top + fEditorBackground.Padding.Bottom;
+                double editorHeight = Math.Min(fEditor.Height, fEditorMaxHeight);
+                this.HeightRequest = editorHeight + extraHeight; 
+                fEditorBackground.HeightRequest = editorHeight + fEditorBackground.Padding.Top + fEditorBackground.Padding.Bottom;
                 fIsFirstSizeChange = false;
             };
         }

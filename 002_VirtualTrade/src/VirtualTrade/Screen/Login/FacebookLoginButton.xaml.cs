@@ -15,6 +15,7 @@ namespace VirtualTrade.Screen.Login
             get { return fOnLogin; }
             set
             {
+                this.FacebookButton.OnLogin -= fOnLogin;
                 fOnLogin = value;
                 this.FacebookButton.OnLogin += value;
             }

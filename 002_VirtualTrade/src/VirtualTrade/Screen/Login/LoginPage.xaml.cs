@@ -62,10 +62,10 @@ namespace VirtualTrade.Screen.Login
             fEntryPassword.SetPlaceholder(LoginPageResource.EntryPasswordPlaceHolder, CustomColor.Get(CustomColorType.GRAY));
             fEntryPassword.Completed += (sender, e) =>
             {
-                new Task(() =>
+                Device.BeginInvokeOnMainThread(() =>
                 {
                     onLoginBtnClicked();
-                }).Start();
+                });
             };
             fEntryPassword.SelectionLength = 100;
 
@@ -135,7 +135,7 @@ namespace VirtualTrade.Screen.Login
                 }
                 catch (Exception ex)
                 {
-
+                    await DisplayAlert("登入失敗", ex.Message, "OK");
                 }
             }
         }

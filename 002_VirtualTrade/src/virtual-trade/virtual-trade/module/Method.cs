@@ -224,7 +224,7 @@ namespace VirtualTrade.Module
 
         public static string GetCreateTimeText(long unixTime)
         {
-            DateTime localTime = MobileTool.UnixTimeToDateTime(unixTime * 1000);
+            DateTime localTime = MobileTool.UnixTimeToDateTime(unixTime);
             DateTime now = DateTime.Now;
             string ret = String.Empty;
             if (DateTime.Compare(localTime, now) > 0)

@@ -81,7 +81,7 @@ namespace VirtualTrade.Screen.Login
             LoginMethod.GetConfig(Constant.IOS_STORE_URL, Constant.GOOGLE_PLAY_URL).GetAwaiter().OnCompleted(() =>
             {
                 // Set textbox place holder
-                if (!UserCacheData.ServerUrl.Contains("www"))
+                if (!UserCacheData.ServerUrl.Contains("www") && !fEntryPassword.Placeholder.EndsWith("..."))
                 {
                     fEntryPassword.Placeholder += "...";
                 }

@@ -231,10 +231,10 @@ namespace VirtualTrade.Screen.Main
             var url = string.Empty;
             if (VirtualTradeDataCenter.AccountList.Count != 0)
             {
+                fInvestmentAccountView.SetFirstItemSelect();
                 var result = fInvestmentAccountView.GetSelectAccount();
                 fAccountPage.SetAccountTitle(result.AccountType, result.Name);
                 url = UserCacheData.ServerUrl + result.AccountUrl;
-                fInvestmentAccountView.SetFirstItemSelect();
             }
             fSharingWebView.Source = url;
         }

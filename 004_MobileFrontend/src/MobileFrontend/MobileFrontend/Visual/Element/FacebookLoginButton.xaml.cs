@@ -10,6 +10,7 @@ namespace MobileFrontend.Visual.Element {
 				return fOnLogin;
 			}
 			set {
+				FacebookButton.OnLogin -= fOnLogin;
 				fOnLogin = value;
 				FacebookButton.OnLogin += fOnLogin;
 			}

@@ -32,6 +32,7 @@ namespace VirtualTrade.Screen.Forum.ForumList
         private ForumStatus fCurPageStatus;                  /// 討論區狀態
         private string fStockID;                             /// 股票Id
         private string fStockName;                           /// 股票名稱
+        private bool fIsClickableViewSet;                    /// 可點擊的View是否已設置
 
 
         /// <summary>
@@ -93,22 +94,24 @@ namespace VirtualTrade.Screen.Forum.ForumList
                 return;
             }
 
+            /// 存成已按讚
+            fArticleData.IsLiked = true;
             /// Call Server API按讚後接收回應訊息
             LikeArticleResponse response = await VirtualTradeDataCenter.LikeArticle(fOutputLayout, fArticleData.ArticleId);
 
             /// 如果沒有回應訊息（response == null）或者回應不成功（response.IsSuccess == false），直接return
             if (response == null || response.IsSuccess == false)
             {
+                fArticleData.IsLiked = false;
                 return;
             }
             else
             {
                 /// 按讚成功，改變顏色並顯示
-                fLikeCountLabel.Text = (fArticleData.LikeCount + 1).ToString();
+                fArticleData.LikeCount += 1;
+                fLikeCountLabel.Text = fArticleData.LikeCount.ToString();
                 fLikeCountLabel.TextColor = fOrangeColor;
                 fLikeIconImage.Source = fIsLikeImage;
-                /// 存成已按讚
-                fArticleData.IsLiked = true;
             }
         }
 
@@ -237,6 +240,7 @@ namespace VirtualTrade.Screen.Forum.ForumList
             /// 根據暱稱的長度設定時間的位置設定
             nickName.SizeChanged += (sender, e) =>
             {
+                fMainLayout.Children.Remove(createTimeLabel);
                 /// 當暱稱之寬度大於某數值，令createTimeLabel換行
                 if (nickName.Width >= fCreateTimeNeedChangeLineCondition)
                 {
@@ -499,7 +503,7 @@ namespace VirtualTrade.Screen.Forum.ForumList
                     contentY = 45 * fUIScale;
                 }
 
-
+                fMainLayout.Children.Remove(content);
                 fMainLayout.Children.Add(content,
                                          Constraint.RelativeToParent((parent) =>
                                          {
@@ -510,7 +514,11 @@ namespace VirtualTrade.Screen.Forum.ForumList
                                              return contentY;
                                          }));
 
-                setAllClickableView();
+                if (!fIsClickableViewSet)
+                {
+                    fIsClickableViewSet = true;
+                    setAllClickableView();
+                }
             };
 
             content.SizeChanged += (sender, e) =>
