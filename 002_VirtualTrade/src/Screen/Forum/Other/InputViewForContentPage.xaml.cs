@@ -108,9 +108,7 @@ namespace VirtualTrade.Screen.Forum.Other
                 }
             };
 
-            DeviceType deviceType = CommonConstant.DEVICE_ID;
-
-            switch (deviceType)
+            switch (CommonConstant.DEVICE_ID)
             {
                 case DeviceType.Ios:
                     initializeEditorInIOS();

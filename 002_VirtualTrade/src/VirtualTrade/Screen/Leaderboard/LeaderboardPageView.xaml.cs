@@ -27,7 +27,7 @@ namespace VirtualTrade.Screen.Leaderboard
 			if (CommonConstant.DEVICE_ID == DeviceType.Android)
 			{
 				AndroidBug5497Helper.CanResizeLayoutWhenKeyboardShow(true);
-				AndroidBug5497Helper.SetAdditionalUsableHeight(55f);
+				AndroidBug5497Helper.SetAdditionalUsableHeight(Constant.TAB_BAR_HEIGHT);
 			}
 		}
 

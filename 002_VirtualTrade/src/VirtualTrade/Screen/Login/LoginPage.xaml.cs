@@ -106,8 +106,7 @@ namespace VirtualTrade.Screen.Login
             {
                 try
                 {
-                    Task<AccountLoginResult> loginTask = AccountService.Get().Login(account);
-                    AccountLoginResult result = await loginTask;
+                    AccountLoginResult result = await AccountService.Get().Login(account);
 
                     switch (result)
                     {

@@ -65,8 +65,7 @@ namespace VirtualTrade.Screen.More
         {
             string content = string.Format("您現在暱稱 {0}\n請輸入新的暱稱", UserDefault.GetInstance().NickName);
             var inputEntry = new CustomEntry();
-            ConfirmView confirm = null;
-            confirm = ConfirmViewGenerator.GetGeneralConfirmWindowWithEntry(
+            ConfirmView confirm = ConfirmViewGenerator.GetGeneralConfirmWindowWithEntry(
                 "更改暱稱",
                 content,
                 "輸入新的暱稱",
@@ -161,8 +160,7 @@ namespace VirtualTrade.Screen.More
         private void onGiveFeedbackClicked()
         {
             var inputEntry = new CustomEntry();
-            ConfirmView confirm = null;
-            confirm = ConfirmViewGenerator.GetGeneralConfirmWindowWithEntry(
+            ConfirmView confirm = ConfirmViewGenerator.GetGeneralConfirmWindowWithEntry(
                 "給我們的建議",
                 "輸入給我們的建議",
                 string.Empty,

@@ -45,7 +45,7 @@ namespace VirtualTrade.Screen.Register {
             string pass = fEntryPassword.Text;
             bool correctPass = MobileTool.IsPasswordValid(pass);
             if (!correctPass) {
-                fPasswordError.Text = (string.IsNullOrEmpty(pass) ? "請輸入密碼" : "密碼格式錯誤");
+                fPasswordError.Text = string.IsNullOrEmpty(pass) ? "請輸入密碼" : "密碼格式錯誤";
             }
             fPasswordError.IsVisible = !correctPass;
             string recheckPass = fEntryRecheckPassword.Text;
@@ -53,15 +53,14 @@ namespace VirtualTrade.Screen.Register {
             if (string.IsNullOrEmpty(recheckPass)) {
                 fRecheckPasswordError.Text = "請再次確認密碼";
             }
-            else if ((pass != recheckPass)) {
+            else if (pass != recheckPass) {
                 fRecheckPasswordError.Text = "與密碼不符";
             }
             else {
                 correctRecheck = true;
             }
             fRecheckPasswordError.IsVisible = !correctRecheck;
-            if (((isValidAccount 
-                        && (correctPass && correctRecheck)))) {
+            if (isValidAccount && correctPass && correctRecheck) {
                 await RegisterMethod.Register(account, pass, () => {
                     FlurryManager.Instance.LogEvent("註冊成功");
                     Navigation.PopModalAsync();
@@ -79,7 +78,7 @@ namespace VirtualTrade.Screen.Register {
         
         private void createConfirmView(string title, string subTitle, Action onClickConfirm = null) {
             ConfirmView confirmView = ConfirmViewGenerator.GetOnlyConfirmWindow(title, subTitle, (sender, e) => {
-                if ((onClickConfirm != null)) {
+                if (onClickConfirm != null) {
                     onClickConfirm();
                 }
             });

@@ -18,7 +18,7 @@ namespace VirtualTrade.Screen.Forum.ForumList
         private long fArticleId;
         private bool fGettingArticleList;
 
-        private int fFetchsize = 7;
+        private int fFetchSize = 7;
 
         public ScrollView Scroll { get { return fScrollView; } }
 
@@ -71,7 +71,7 @@ namespace VirtualTrade.Screen.Forum.ForumList
             switch (fForumStatus)
             {
                 case ForumStatus.Popular:
-                    if (await VirtualTradeDataCenter.RefreshPopularArticleList(fOutputLayout, MobileFrontend.Module.ForumPopularArticleType.Popular, string.Empty, fArticleId, fFetchsize))//請求留言區
+                    if (await VirtualTradeDataCenter.RefreshPopularArticleList(fOutputLayout, MobileFrontend.Module.ForumPopularArticleType.Popular, string.Empty, fArticleId, fFetchSize))//請求留言區
                     {
                         addData(fForumStatus, VirtualTradeDataCenter.PopularArticleList);
                     }
@@ -80,7 +80,7 @@ namespace VirtualTrade.Screen.Forum.ForumList
                 case ForumStatus.MyIndividual:
                     if (!string.IsNullOrEmpty(fStockId))
                     {
-                        if (await VirtualTradeDataCenter.RefreshStockArticleList(fOutputLayout, fStockId, fStockName, fArticleId, fFetchsize))//請求留言區
+                        if (await VirtualTradeDataCenter.RefreshStockArticleList(fOutputLayout, fStockId, fStockName, fArticleId, fFetchSize))//請求留言區
                         {
                             List<MobileFrontend.Module.DataService.VariableClass.ArticleData> allArticleData = null;
                             if (VirtualTradeDataCenter.CommKey2ArticleList.TryGetValue(fStockId, out allArticleData))
@@ -130,9 +130,9 @@ namespace VirtualTrade.Screen.Forum.ForumList
 
         private async System.Threading.Tasks.Task DetectIsScrollEnd(double scrollY)
         {
-            double offest = 3;
+            double offset = 3;
             //滑到底
-            if (scrollY >= fScrollView.ContentSize.Height - fScrollView.Height - offest)
+            if (scrollY >= fScrollView.ContentSize.Height - fScrollView.Height - offset)
             {
                 await RefreshStockArticleList();
 

@@ -29,7 +29,7 @@ namespace VirtualTrade.Screen.Arena
             if (CommonConstant.DEVICE_ID == DeviceType.Android)
             {
                 AndroidBug5497Helper.CanResizeLayoutWhenKeyboardShow(true);
-                AndroidBug5497Helper.SetAdditionalUsableHeight(55);
+                AndroidBug5497Helper.SetAdditionalUsableHeight(Constant.TAB_BAR_HEIGHT);
             }
         }
 

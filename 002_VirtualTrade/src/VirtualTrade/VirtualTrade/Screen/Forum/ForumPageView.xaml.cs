@@ -143,7 +143,7 @@ namespace VirtualTrade.Screen.Forum
             if (DEVICE_ID == DeviceType.Android)
             {
                 AndroidBug5497Helper.CanResizeLayoutWhenKeyboardShow(true);
-                AndroidBug5497Helper.SetAdditionalUsableHeight(55);
+                AndroidBug5497Helper.SetAdditionalUsableHeight(Constant.TAB_BAR_HEIGHT);
             }
 
             fIndicator.IsLoading(false);
@@ -226,9 +226,9 @@ namespace VirtualTrade.Screen.Forum
             {
                 fIndicator.IsLoading(true);
 
-                var isSuccess = await VirtualTradeDataCenter.CreateArticle(fMainLayout, fMyInventoryStockId, message);
+                var response = await VirtualTradeDataCenter.CreateArticle(fMainLayout, fMyInventoryStockId, message);
 
-                if (isSuccess != null && isSuccess.IsSuccess)
+                if (response != null && response.IsSuccess)
                 {
                     FlurryManager.Instance.LogEvent("送出訊息的途徑", "from", "庫存討論");
 

@@ -25,7 +25,7 @@ namespace VirtualTrade.Screen.Login
         {
             InitializeComponent();
 
-            LoginMethod.InitialData(AppId.VirtualTrade, fMainLayout, new Action<string, string, Action>(createConfirmView), new Action<LoginType>(loginComplete));
+            LoginMethod.InitialData(AppId.VirtualTrade, fMainLayout, createConfirmView, loginComplete);
             KeyBoardMethod.InitialData(fMainLayout);
             fIndicator = new Indicator(fMainLayout);
 
@@ -140,8 +140,7 @@ namespace VirtualTrade.Screen.Login
         {
             var subtitle = "請輸入您用來註冊CMoney帳號的電子郵件帳號，我們會發送一封電郵給您，讓您重新設定密碼。";
             var account = new CustomEntry();
-            ConfirmView confirmView = null;
-            confirmView = ConfirmViewGenerator.GetGeneralConfirmWindowWithEntry("忘記密碼", subtitle, "輸入完整的電子郵件帳號", async (sender2, e2) =>
+            ConfirmView confirmView = ConfirmViewGenerator.GetGeneralConfirmWindowWithEntry("忘記密碼", subtitle, "輸入完整的電子郵件帳號", async (sender2, e2) =>
             {
                 await LoginMethod.ForgetPassword(account.Text, () =>
                 {

@@ -39,20 +39,20 @@ namespace VirtualTrade.Screen.Main
 			fMainLayout = new RelativeLayout();
 
 			fAccountPage = new VirtualTrade.Screen.Account.AccountPageView { IsVisible = false };
-			addToLayout(fMainLayout, fAccountPage, relativeToWidth(0), relativeToHeight(0), relativeToWidth(1), relativeToHeight(1, -55));
+			addToLayout(fMainLayout, fAccountPage, relativeToWidth(0), relativeToHeight(0), relativeToWidth(1), relativeToHeight(1, -Constant.TAB_BAR_HEIGHT));
 
 			fArenaPage = new ArenaPageView { IsVisible = false };
-			addToLayout(fMainLayout, fArenaPage, relativeToWidth(0), relativeToHeight(0), relativeToWidth(1), relativeToHeight(1, -55));
+			addToLayout(fMainLayout, fArenaPage, relativeToWidth(0), relativeToHeight(0), relativeToWidth(1), relativeToHeight(1, -Constant.TAB_BAR_HEIGHT));
 
 			fLeaderboardPage = new LeaderboardPageView { IsVisible = false };
-			addToLayout(fMainLayout, fLeaderboardPage, relativeToWidth(0), relativeToHeight(0), relativeToWidth(1), relativeToHeight(1, -55));
+			addToLayout(fMainLayout, fLeaderboardPage, relativeToWidth(0), relativeToHeight(0), relativeToWidth(1), relativeToHeight(1, -Constant.TAB_BAR_HEIGHT));
 
 			fForumPage = new ForumPageView { IsVisible = false };
-			addToLayout(fMainLayout, fForumPage, relativeToWidth(0), relativeToHeight(0), relativeToWidth(1), relativeToHeight(1, -55));
+			addToLayout(fMainLayout, fForumPage, relativeToWidth(0), relativeToHeight(0), relativeToWidth(1), relativeToHeight(1, -Constant.TAB_BAR_HEIGHT));
 
 			fMorePage = new MorePageView { IsVisible = false };
 			fMorePage.OnNeedOpenWebPage += onNeedOpenWebPage;
-			addToLayout(fMainLayout, fMorePage, relativeToWidth(0), relativeToHeight(0), relativeToWidth(1), relativeToHeight(1, -55));
+			addToLayout(fMainLayout, fMorePage, relativeToWidth(0), relativeToHeight(0), relativeToWidth(1), relativeToHeight(1, -Constant.TAB_BAR_HEIGHT));
 
 			fSharingWebView = new Xamarin.Forms.WebView { IsVisible = false };
 			fSharingWebView.Source = "http://www.tradesite.example/";
@@ -86,7 +86,7 @@ namespace VirtualTrade.Screen.Main
 			addTabButton(2, "排行榜", PageIndex.Leaderboard, "btn_rank_org", "btn_rank");
 			addTabButton(3, "討論區", PageIndex.Forum, "btn_chat_org", "btn_chat");
 			addTabButton(4, "更多", PageIndex.More, "btn_more_org", "btn_more");
-			addToLayout(fMainLayout, fTabBar, relativeToWidth(0), relativeToHeight(1, -55), relativeToWidth(1), relativeToHeight(0, 55));
+			addToLayout(fMainLayout, fTabBar, relativeToWidth(0), relativeToHeight(1, -Constant.TAB_BAR_HEIGHT), relativeToWidth(1), relativeToHeight(0, Constant.TAB_BAR_HEIGHT));
 
 			fMask = new BoxView { IsVisible = false };
 			var maskTap = new TapGestureRecognizer();
@@ -133,13 +133,13 @@ namespace VirtualTrade.Screen.Main
 		private static object relativeToWidth(double factor)
 		{
 			var extension = new RelativeToParentWidth { Factor = factor };
-			return ((IMarkupExtension)extension).ProvideValue(null);
+			return extension.ProvideValue(null);
 		}
 
 		private static object relativeToHeight(double factor, double constant = 0d)
 		{
 			var extension = new RelativeToParentHeight { Factor = factor, Constant = constant };
-			return ((IMarkupExtension)extension).ProvideValue(null);
+			return extension.ProvideValue(null);
 		}
 
 		private static object relativeToHeightByPlatform(double iosFactor, double iosConstant, double androidOffset)
@@ -150,7 +150,7 @@ namespace VirtualTrade.Screen.Main
 				IosConstant = iosConstant,
 				AndroidOffset = androidOffset
 			};
-			return ((IMarkupExtension)extension).ProvideValue(null);
+			return extension.ProvideValue(null);
 		}
 	}
 }

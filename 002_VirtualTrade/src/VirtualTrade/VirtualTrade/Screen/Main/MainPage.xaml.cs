@@ -194,13 +194,13 @@ namespace VirtualTrade.Screen.Main
                         fIsFirstToArenaPage = false;
                         setArenaPageLeading();
                     }
-                    fSharingWebView.Source = UserCacheData.ServerUrl + "MobileVT/game.aspx";
+                    fSharingWebView.Source = UserCacheData.ServerUrl + VirtualTradeDataCenter.MY_ARENA_URL;
                     fLeadingView.IsForceComplete = false;
                     break;
                 case PageIndex.Leaderboard:
                     fSharingWebView.IsVisible = true;
                     fCurDisplayPageView = fLeaderboardPage;
-                    fSharingWebView.Source = string.Format("{0}MobileVT/RankingBoard.aspx", UserCacheData.ServerUrl);
+                    fSharingWebView.Source = string.Format(VirtualTradeDataCenter.LEADERBOARD_URL, UserCacheData.ServerUrl);
                     break;
                 case PageIndex.Forum:
                     VirtualTradeDataCenter.CanRefreshForumData = true;

@@ -27,7 +27,7 @@ namespace VirtualTrade.Screen.Forum.ForumList
         private Label fLikeCountLabel;                       /// 顯示讚人數
         private Image fLikeIconImage;                        /// 愛心符號
         private RelativeLayout fOutputLayout;                /// 切頁用的Layout
-        private Label nickName;                              /// 顯示暱稱
+        private Label fNickNameLabel;                        /// 顯示暱稱
         private double fCreateTimeNeedChangeLineCondition;   /// 換行條件
         private ForumStatus fCurPageStatus;                  /// 討論區狀態
         private string fStockID;                             /// 股票Id
@@ -219,7 +219,7 @@ namespace VirtualTrade.Screen.Forum.ForumList
         /// </summary>
         private void setTitle()
         {
-            nickName = new Label
+            fNickNameLabel = new Label
             {
                 Text = fArticleData.NickName,
                 TextColor = Color.FromHex("#A3A3A3"),
@@ -238,11 +238,11 @@ namespace VirtualTrade.Screen.Forum.ForumList
             };
 
             /// 根據暱稱的長度設定時間的位置設定
-            nickName.SizeChanged += (sender, e) =>
+            fNickNameLabel.SizeChanged += (sender, e) =>
             {
                 fMainLayout.Children.Remove(createTimeLabel);
                 /// 當暱稱之寬度大於某數值，令createTimeLabel換行
-                if (nickName.Width >= fCreateTimeNeedChangeLineCondition)
+                if (fNickNameLabel.Width >= fCreateTimeNeedChangeLineCondition)
                 {
                     fMainLayout.Children.Add(createTimeLabel,
                                              Constraint.RelativeToParent((parent) =>
@@ -265,7 +265,7 @@ namespace VirtualTrade.Screen.Forum.ForumList
                     fMainLayout.Children.Add(createTimeLabel,
                                             Constraint.RelativeToParent((parent) =>
                                                 {
-                                                    return nickName.X + nickName.Width + 9 * fUIScale;
+                                                    return fNickNameLabel.X + fNickNameLabel.Width + 9 * fUIScale;
                                                 }),
                                             Constraint.RelativeToParent((parent) =>
                                                 {
@@ -279,7 +279,7 @@ namespace VirtualTrade.Screen.Forum.ForumList
                 }
             };
 
-            fMainLayout.Children.Add(nickName,
+            fMainLayout.Children.Add(fNickNameLabel,
                                      Constraint.RelativeToParent((parent) =>
                                      {
                                          return parent.Width * 0.15;
@@ -301,25 +301,25 @@ namespace VirtualTrade.Screen.Forum.ForumList
         /// </summary>
         private void setLikeDisplay()
         {
-            Color substituteColor;
+            Color likeCountColor;
 
-			bool checkLike = fArticleData.LikeCount == 0;
+			bool hasNoLike = fArticleData.LikeCount == 0;
 
 
-            if (checkLike)
+            if (hasNoLike)
             {
-                substituteColor = Color.Transparent;
+                likeCountColor = Color.Transparent;
             }
             else
             {
-                substituteColor = fArticleData.IsLiked ? fOrangeColor : fGrayColor;
+                likeCountColor = fArticleData.IsLiked ? fOrangeColor : fGrayColor;
             }
 
             /// 讚數
             fLikeCountLabel = new Label()
             {
                 Text = fArticleData.LikeCount.ToString(),
-                TextColor = substituteColor,
+                TextColor = likeCountColor,
                 FontSize = 10 * DeviceInfo.FontSizeScale,
                 HorizontalTextAlignment = TextAlignment.End,
                 VerticalTextAlignment = TextAlignment.Center,
@@ -492,9 +492,9 @@ namespace VirtualTrade.Screen.Forum.ForumList
 
             double contentY = 48 * fUIScale;
 
-            nickName.SizeChanged += (sender, e) =>
+            fNickNameLabel.SizeChanged += (sender, e) =>
             {
-                if (nickName.Width >= fCreateTimeNeedChangeLineCondition)
+                if (fNickNameLabel.Width >= fCreateTimeNeedChangeLineCondition)
                 {
                     contentY = 60 * fUIScale;
                 }

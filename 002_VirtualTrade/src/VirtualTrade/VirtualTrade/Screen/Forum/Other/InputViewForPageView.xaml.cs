@@ -109,8 +109,7 @@ namespace VirtualTrade.Screen.Forum.Other
 
                 if (fEditor.Height > 0 && fEditor.Height < fEditorMaxHeight)
                 {
-                    var ExtraPaddingHeight = fEditorBackground.Height + 22;
-                    HeightRequest = ExtraPaddingHeight;
+                    HeightRequest = fEditorBackground.Height + 22;
                 }
 
             };

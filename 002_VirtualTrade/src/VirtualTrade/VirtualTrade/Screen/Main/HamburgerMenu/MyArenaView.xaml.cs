@@ -2,6 +2,7 @@ using MobileFrontend.Module;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using VirtualTrade.Module;
 using VirtualTrade.Module.VariableClass;
 using VirtualTrade.ViewModels;
 using Xamarin.Forms;
@@ -34,7 +35,7 @@ namespace VirtualTrade.Screen.Main.HamburgerMenu
         private void onMyArenaClicked(object sender, EventArgs e)
         {
             fLastSelectByGroupInfoUrl = string.Empty;
-            OnItemToUrl?.Invoke(UserCacheData.ServerUrl + "MobileVT/game.aspx");
+            OnItemToUrl?.Invoke(UserCacheData.ServerUrl + VirtualTradeDataCenter.MY_ARENA_URL);
         }
 
         private void onAddArenaClicked(object sender, EventArgs e)
