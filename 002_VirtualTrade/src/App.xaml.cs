@@ -54,7 +54,7 @@ namespace VirtualTrade
 
             PropertiesController.Application = Current;
 
-            GeneralUIScale = System.Math.Min((double)DeviceInfo.ScreenWidth / (double)MobileFrontend.Module.CommonConstant.LAYOUT_WIDTH, (double)DeviceInfo.ScreenHeight / (double)MobileFrontend.Module.CommonConstant.LAYOUT_HEIGHT);
+            GeneralUIScale = System.Math.Min((double)DeviceInfo.ScreenWidth / MobileFrontend.Module.CommonConstant.LAYOUT_WIDTH, (double)DeviceInfo.ScreenHeight / MobileFrontend.Module.CommonConstant.LAYOUT_HEIGHT);
             
             MobileFrontend.Module.Interface.DeviceInfo.FontSizeScale = GeneralUIScale;            
             VirtualTradeMethod.ActionBarHeightOffset = MobileFrontend.Module.CommonConstant.DEVICE_ID == DeviceType.Ios ? 0 : -20;
@@ -66,14 +66,14 @@ namespace VirtualTrade
         {
             if (MobileFrontend.Module.CommonConstant.DEVICE_ID == DeviceType.Ios)
             {
-                if (!int.TryParse(DeviceInfo.GetVersion().Split('.').FirstOrDefault(), out int versionHhigherDigit))
+                if (!int.TryParse(DeviceInfo.GetVersion().Split('.').FirstOrDefault(), out int versionHigherDigit))
                 {
                     return;
                 }
 
                 string hardwareVersion = DeviceInfo.GetHardwareVersion();
 
-                if (versionHhigherDigit >= 11 && IPHONE_BANGS_DEVICE.Contains(hardwareVersion))
+                if (versionHigherDigit >= 11 && IPHONE_BANGS_DEVICE.Contains(hardwareVersion))
                 {
                     // iOS 11 以上平台校正，不使用SafeArea的話，畫面會從瓦斯列開始渲染，可能會大部分被Cover住
                     page.On<Xamarin.Forms.PlatformConfiguration.iOS>().SetUseSafeArea(true);

@@ -22,7 +22,7 @@ namespace VirtualTrade.Module
 
         #region FUNCTION METHOD
 
-        public async static void PushModalAsyncBlockBoubleClick(Page nowPage, Page newPage)
+        public async static void PushModalAsyncBlockDoubleClick(Page nowPage, Page newPage)
         {
             if (IsPushingPage == false)
             {
@@ -190,32 +190,32 @@ namespace VirtualTrade.Module
                                                string title = null,
                                                EventHandler onClickedCallback = null)
         {
-            var hamburgerBtn = new Image()
+            var backBtn = new Image()
                                    {
                                        Aspect = Aspect.AspectFit,
                                        Source =
                                            ImageSource.FromFile("btn_back")
                                    };
             mainLayout.AddChildren(
-              hamburgerBtn,
+              backBtn,
               new double[] { 0, 0, 0, 0 },
               new double[] { 10, 30 + ActionBarHeightOffset, 21, 21 });
-            mainLayout.LowerChild(hamburgerBtn);
+            mainLayout.LowerChild(backBtn);
 
-            var hamburgerClickButton = new Button
+            var backClickButton = new Button
                                            {
                                                BackgroundColor =
                                                    Color.Transparent
                                            };
             if (onClickedCallback != null)
             {
-                hamburgerClickButton.Clicked += onClickedCallback;
+                backClickButton.Clicked += onClickedCallback;
             }
             mainLayout.AddChildren(
-              hamburgerClickButton,
+              backClickButton,
               new double[] { 0, 0, 0, 0 },
               new double[] { 0, 0, 41, (64 + ActionBarHeightOffset) });
-            mainLayout.RaiseChild(hamburgerClickButton);
+            mainLayout.RaiseChild(backClickButton);
 
             AddActionBar(mainLayout, title);
         }

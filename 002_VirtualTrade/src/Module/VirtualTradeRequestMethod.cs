@@ -28,17 +28,15 @@ namespace VirtualTrade.Module
             string accessToken,
             string redirect)
         {
-            string url = String.Format(GET_VT_LOGIN_URL,
+            return String.Format(GET_VT_LOGIN_URL,
                                  serverUrl,
                                  accessToken,
                                  redirect);
-            return url;
         }
 
         public static string GetVTLogoutUrl(string serverUrl)
         {
-            string url = String.Format(LOGOUT_URL, serverUrl);
-            return url;
+            return String.Format(LOGOUT_URL, serverUrl);
         }
 
         public static GetAccountListResponse GetAccountList(

@@ -32,7 +32,8 @@ namespace VirtualTrade.ViewModels
                     this.ToMyArenaPerformance?.Invoke();
                     this.RecordLastSelect?.Invoke(fGroupInfoUrl);
                 });
-            }}
+            }
+        }
 
         public Command OnArenaDetail
         {

@@ -124,7 +124,7 @@ namespace VirtualTrade.Screen.Login
 
         private void onRegisterBtnClicked(object sender, EventArgs e)
         {
-            VirtualTradeMethod.PushModalAsyncBlockBoubleClick(this, new RegisterPage());
+            VirtualTradeMethod.PushModalAsyncBlockDoubleClick(this, new RegisterPage());
         }
 
         private async void onLoginBtnClicked(object sender, EventArgs e)

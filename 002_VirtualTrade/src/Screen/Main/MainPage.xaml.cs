@@ -246,7 +246,7 @@ namespace VirtualTrade.Screen.Main
 
         void onNeedOpenWebPage(string title, string url)
         {
-            VirtualTradeMethod.PushModalAsyncBlockBoubleClick(this, new Web.WebPage(title, url));
+            VirtualTradeMethod.PushModalAsyncBlockDoubleClick(this, new Web.WebPage(title, url));
         }
 
         void setHamburgerWithMask(bool isAppear)

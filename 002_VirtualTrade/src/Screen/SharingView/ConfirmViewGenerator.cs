@@ -245,8 +245,7 @@ namespace VirtualTrade.Screen.SharingView {
                     CustomEntry view = (sender as CustomEntry);
                     int length = view.Text.Length;
                     if (length > inputCharLimit) {
-                        var temp = view.Text.Remove(inputCharLimit, length - inputCharLimit);
-                        view.Text = temp;
+                        view.Text = view.Text.Remove(inputCharLimit, length - inputCharLimit);
                     }
                 };
             }

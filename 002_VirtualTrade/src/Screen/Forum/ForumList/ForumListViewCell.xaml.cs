@@ -122,7 +122,7 @@ namespace VirtualTrade.Screen.Forum.ForumList
         {
             if (fCanClickReply)
             {
-				VirtualTradeMethod.PushModalAsyncBlockBoubleClick(App.Instance.MainPage, new ForumReplyPage(fCurPageStatus, fArticleData));
+				VirtualTradeMethod.PushModalAsyncBlockDoubleClick(App.Instance.MainPage, new ForumReplyPage(fCurPageStatus, fArticleData));
 				VirtualTradeDataCenter.CanRefreshForumData = false;
             }
         }
@@ -633,7 +633,7 @@ namespace VirtualTrade.Screen.Forum.ForumList
                     if (!string.IsNullOrEmpty(fStockID) && !string.IsNullOrEmpty(fStockName))
                     {
                         FlurryManager.Instance.LogEvent("點擊熱門頁標籤", "stockID", fStockID);
-						VirtualTradeMethod.PushModalAsyncBlockBoubleClick(App.Instance.MainPage, new ForumIndividualStockPage(fStockID, fStockName));
+						VirtualTradeMethod.PushModalAsyncBlockDoubleClick(App.Instance.MainPage, new ForumIndividualStockPage(fStockID, fStockName));
 						VirtualTradeDataCenter.CanRefreshForumData = false;
                     }
 

@@ -42,24 +42,24 @@ namespace VirtualTrade.Screen.Main.HamburgerMenu
         {
             fAccountList.SelectedItem = null;
 
-            foreach (var swLoop in fViewModels)
+            foreach (var vViewModel in fViewModels)
             {
-                swLoop.IsSelected = false;
+                vViewModel.IsSelected = false;
             }
 
-			var lSelectVM = e.Item as MyInvestmentAccountViewModel;
+			var vSelectViewModel = e.Item as MyInvestmentAccountViewModel;
 
-            if (lSelectVM != null)
+            if (vSelectViewModel != null)
             {
                 
-                lSelectVM.IsSelected = true;
+                vSelectViewModel.IsSelected = true;
 
-                OnAccountItemTapped?.Invoke(lSelectVM.AccountType, lSelectVM.AccountName);
-                OnItemToUrl?.Invoke(UserCacheData.ServerUrl + lSelectVM.AccountUrl);
+                OnAccountItemTapped?.Invoke(vSelectViewModel.AccountType, vSelectViewModel.AccountName);
+                OnItemToUrl?.Invoke(UserCacheData.ServerUrl + vSelectViewModel.AccountUrl);
 
-                fViewModels.Move(fViewModels.IndexOf(lSelectVM), 0);
-                fLastSelectAccount = lSelectVM.Data;
-                fAccountList.ScrollTo(lSelectVM, ScrollToPosition.Start, false);
+                fViewModels.Move(fViewModels.IndexOf(vSelectViewModel), 0);
+                fLastSelectAccount = vSelectViewModel.Data;
+                fAccountList.ScrollTo(vSelectViewModel, ScrollToPosition.Start, false);
             }
         }
 
@@ -70,9 +70,9 @@ namespace VirtualTrade.Screen.Main.HamburgerMenu
 
         public void SetFirstItemSelect()
         {
-            foreach (var gLoop in fViewModels)
+            foreach (var vViewModel in fViewModels)
             {
-                gLoop.IsSelected = false;
+                vViewModel.IsSelected = false;
             }
 
             if (fViewModels.Count > 0)
@@ -84,9 +84,9 @@ namespace VirtualTrade.Screen.Main.HamburgerMenu
 
         public void SetLastItemSelect()
         {
-            foreach (var gLoop in fViewModels)
+            foreach (var vViewModel in fViewModels)
             {
-                gLoop.IsSelected = false;
+                vViewModel.IsSelected = false;
             }
 
             if (fViewModels.Count > 0)
@@ -105,19 +105,19 @@ namespace VirtualTrade.Screen.Main.HamburgerMenu
         {
             fViewModels = new ObservableCollection<MyInvestmentAccountViewModel>();
 
-            foreach (var sLoop in allAccountData)
+            foreach (var vAccountData in allAccountData)
             {
-                var gData = new MyInvestmentAccountViewModel(sLoop);
-                gData.IsSelected = string.Equals(sLoop.AccountUrl, fLastSelectAccount.AccountUrl);
+                var vViewModel = new MyInvestmentAccountViewModel(vAccountData);
+                vViewModel.IsSelected = string.Equals(vAccountData.AccountUrl, fLastSelectAccount.AccountUrl);
 
-                if (gData.IsSelected)
+                if (vViewModel.IsSelected)
                 {
-                    fViewModels.Insert(0, gData);
-                    fLastSelectAccount = sLoop;
+                    fViewModels.Insert(0, vViewModel);
+                    fLastSelectAccount = vAccountData;
                 }
                 else
                 {
-                    fViewModels.Add(gData);
+                    fViewModels.Add(vViewModel);
                 }
             }
 
