@@ -1,7 +1,6 @@
 using System;
 
 using Android.Content;
-using Android.Graphics.Drawables;
 using Android.Runtime;
 using Android.Widget;
 
@@ -84,7 +83,7 @@ namespace VirtualTrade.Droid.CustomVisualElementRenderer
 
             fFacebookLoginBtn.SetTextColor(Xamarin.Forms.Color.Transparent.ToAndroid());
             fFacebookLoginBtn.SetBackgroundColor(Xamarin.Forms.Color.Transparent.ToAndroid());
-            fFacebookLoginBtn.SetCompoundDrawables((Drawable)null, (Drawable)null, (Drawable)null, (Drawable)null);
+            fFacebookLoginBtn.SetCompoundDrawables(null, null, null, null);
 
             SetNativeControl(fFacebookLoginBtn);
         }
